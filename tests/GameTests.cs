@@ -13,7 +13,7 @@ public class GameTests
         menu.RestartButton();
         Assert.Equal("GameScene", SceneManager.requested);
         menu.MainMenu();
-        Assert.Equal(1, SceneManager.requested);
+        Assert.Equal(0, SceneManager.requested);
     }
 
     [Fact]

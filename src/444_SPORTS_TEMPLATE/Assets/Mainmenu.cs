@@ -14,6 +14,6 @@ public class Mainmenu : MonoBehaviour
 
      public void MainMenu()
     {
-        SceneManager.LoadSceneAsync(1);
+        SceneManager.LoadSceneAsync(0);
     }
 }
