@@ -72,16 +72,16 @@ public class BallMovement : MonoBehaviour
         StartBall();
     }
 
-    private void PlayerBounce(Transform myObject)
+    private void PlayerBounce(Transform paddle)
     {
         hitCounter++;
 
         Vector2 ballPos = transform.position;
-        Vector2 myPos = myObject.position;
+        Vector2 paddlePos = paddle.position;
 
         float xDirection = transform.position.x > 0.0f ? -1.0f : 1.0f;
 
-        float yDirection = (ballPos.y - myPos.y) / myObject.GetComponent<Collider2D>().bounds.size.y;
+        float yDirection = (ballPos.y - paddlePos.y) / paddle.GetComponent<Collider2D>().bounds.size.y;
 
         if (Mathf.Approximately(yDirection, 0.0f))
         {
