@@ -11,7 +11,7 @@ public class Header(string header) : System.ComponentModel.CategoryAttribute(hea
 public struct Vector2(float x, float y)
 {
     public float x = x, y = y;
-    public static Vector2 zero;
+    public static Vector2 zero, right = new(1, 0);
     public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
     public static Vector2 operator *(Vector2 vector, float factor) => new(vector.x * factor, vector.y * factor);
     public static Vector2 ClampMagnitude(Vector2 vector, float maxLength) => vector * MathF.Min(1, maxLength / MathF.Sqrt(vector.x * vector.x + vector.y * vector.y));

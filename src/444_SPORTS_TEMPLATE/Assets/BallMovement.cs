@@ -39,7 +39,7 @@ public class BallMovement : MonoBehaviour
 
     public void StartBall()
     {
-        rb.velocity = (new Vector2(1, 0)) * (initialSpeed + (speedIncrease * hitCounter));
+        rb.velocity = Vector2.right * (initialSpeed + (speedIncrease * hitCounter));
     }
 
     public void ResetBall()
